@@ -18,7 +18,7 @@ namespace SoggyParry
         void Awake()
         {
             
-            AssetBundle sogassets = AssetBundle.LoadFromFile(System.IO.Path.Combine(
+            AssetBundle sogassets = AssetBundle.LoadFromFile(Path.Combine(
                     Assembly.GetExecutingAssembly().Location.Replace("Forrbidenparry.dll", ""),
                     "forrbidenparryassets"));
             _sogsters.Add(sogassets.LoadAsset<Sprite>("parry1.png"));
