@@ -4,10 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Timers;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = UnityEngine.Logger;
 
 namespace SoggyParry
 {

@@ -20,10 +20,6 @@ namespace UnityEngine
     {
     }
 
-    public class Logger
-    {
-    }
-
     public class GameObject
     {
         private readonly List<MonoBehaviour> _components = new List<MonoBehaviour>();
